@@ -1,0 +1,11 @@
+using System.Web;
+
+namespace companyproject.ViewModels
+{
+    public class AddSlideToProductSingleViewModel
+    {
+        public string filePath { get; set; }
+        public string Title { get; set; }
+        public string Subtitle { get; set; }
+    }
+}
