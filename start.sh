@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Builds and starts the site: PostgreSQL, fastcgi-mono-server4 for src/ and nginx in front of it.
+# Builds and starts the site (start.sh [--fresh]): PostgreSQL, fastcgi-mono-server4 for src/ and nginx in front of it.
 set -euo pipefail
 PORT=${PORT:-8080}
 FASTCGI_PORT=${FASTCGI_PORT:-9000}
@@ -16,6 +16,10 @@ dotnet build "$ROOT/src" -nologo -v q
 
 for pid in "$RUN"/*.pid; do [ -f "$pid" ] && kill "$(cat "$pid")" 2>/dev/null || true; done
 sleep 1
+# --fresh: start from a server without the site's database, which the first request creates.
+if [ "${1:-}" = "--fresh" ]; then
+    su postgres -c "dropdb --if-exists --force companyproject"
+fi
 nohup fastcgi-mono-server4 /applications=/:"$ROOT/src" /socket=tcp:127.0.0.1:$FASTCGI_PORT \
     > "$RUN/mono.log" 2>&1 &
 echo $! > "$RUN/mono.pid"
