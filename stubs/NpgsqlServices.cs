@@ -66,7 +66,7 @@ namespace Npgsql
                 var columns = set.ElementType.Properties.Select(p => SqlGenerator.Quote(p.Name) + " " + ColumnType(p) + (p.Nullable ? "" : " NOT NULL"));
                 var keys = set.ElementType.KeyMembers.Select(k => SqlGenerator.Quote(k.Name));
                 script.AppendFormat("CREATE TABLE {0} ({1}, PRIMARY KEY ({2}));\n",
-                    SqlGenerator.Quote(set.Table ?? set.Name), string.Join(", ", columns), string.Join(", ", keys));
+                    SqlGenerator.Table(set), string.Join(", ", columns), string.Join(", ", keys));
             }
             foreach (var set in container.BaseEntitySets.OfType<AssociationSet>())
             {
@@ -74,9 +74,9 @@ namespace Npgsql
                 var principal = set.AssociationSetEnds[constraint.FromRole.Name].EntitySet;
                 var dependent = set.AssociationSetEnds[constraint.ToRole.Name].EntitySet;
                 script.AppendFormat("ALTER TABLE {0} ADD FOREIGN KEY ({1}) REFERENCES {2} ({3}){4};\n",
-                    SqlGenerator.Quote(dependent.Table ?? dependent.Name),
+                    SqlGenerator.Table(dependent),
                     string.Join(", ", constraint.ToProperties.Select(p => SqlGenerator.Quote(p.Name))),
-                    SqlGenerator.Quote(principal.Table ?? principal.Name),
+                    SqlGenerator.Table(principal),
                     string.Join(", ", constraint.FromProperties.Select(p => SqlGenerator.Quote(p.Name))),
                     constraint.FromRole.DeleteBehavior == OperationAction.Cascade ? " ON DELETE CASCADE" : "");
             }

@@ -68,7 +68,12 @@ namespace Npgsql
 
         private static string Table(DbExpressionBinding target)
         {
-            var set = ((DbScanExpression)target.Expression).Target;
+            return Table(((DbScanExpression)target.Expression).Target);
+        }
+
+        // The quoted table of an entity set; the model's sets name their tables, else the set's name is the table's.
+        public static string Table(EntitySetBase set)
+        {
             return Quote(set.Table ?? set.Name);
         }
 
@@ -97,7 +102,7 @@ namespace Npgsql
         private string From(DbExpression input, string variableName)
         {
             var scan = input as DbScanExpression;
-            return (scan != null ? Quote(scan.Target.Table ?? scan.Target.Name) : "(" + Query(input) + ")") + " AS " + Quote(variableName);
+            return (scan != null ? Table(scan.Target) : "(" + Query(input) + ")") + " AS " + Quote(variableName);
         }
 
         private string Query(DbExpression expression)
@@ -105,7 +110,7 @@ namespace Npgsql
             switch (expression)
             {
                 case DbScanExpression scan:
-                    return "SELECT * FROM " + Quote(scan.Target.Table ?? scan.Target.Name);
+                    return "SELECT * FROM " + Table(scan.Target);
                 case DbFilterExpression filter:
                     return "SELECT * FROM " + From(filter.Input) + " WHERE " + Expr(filter.Predicate);
                 case DbProjectExpression project:
