@@ -114,11 +114,17 @@ namespace companyproject.Tests
             Assert.Contains("Email address or username is in use", admin.Post("/SelvifenAdmin/Users", Site.Form("mail", "other" + user, "user_name", user, "password", "pw")));
             var id = Site.Find(admin.Get("/SelvifenAdmin/Users"), "<td>(\\d+)</td>\\s*<td>" + user + "@example.com</td>");
 
-            var edited = admin.Post("/SelvifenAdmin/EditUser", Site.Form("Id", id, "mail", user + "@example.org", "user_name", user + "x", "password", "pw2"));
-            Assert.Contains("User updated", edited);
-            var login = new Site();
-            login.Post("/SelvifenAdmin/Login", Site.Form("Username", user + "x", "Password", "pw2"));
-            Assert.Equal(HttpStatusCode.OK, login.Send("/SelvifenAdmin/Index").StatusCode);
+            // The password is stored hashed; the edit form sends the stored value back unless a new one is typed.
+            var stored = Site.Find(admin.Get("/SelvifenAdmin/EditUser/" + id), "name=\"password\" value=\"([^\"]*)\"");
+            Assert.NotEqual("pw", stored);
+            foreach (var password in new[] { stored, "pw2" })
+            {
+                var edited = admin.Post("/SelvifenAdmin/EditUser", Site.Form("Id", id, "mail", user + "@example.org", "user_name", user + "x", "password", password));
+                Assert.Contains("User updated", edited);
+                var login = new Site();
+                login.Post("/SelvifenAdmin/Login", Site.Form("Username", user + "x", "Password", password == stored ? "pw" : password));
+                Assert.Equal(HttpStatusCode.OK, login.Send("/SelvifenAdmin/Index").StatusCode);
+            }
 
             Assert.Contains("User deleted succesfully", admin.Post("/SelvifenAdmin/UserDelete", Site.Form("userId", id)));
             Assert.DoesNotContain(user, admin.Get("/SelvifenAdmin/Users"));

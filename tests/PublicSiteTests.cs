@@ -18,6 +18,7 @@ namespace companyproject.Tests
             Assert.Contains("Slider successfully added", admin.Post("/SelvifenAdmin/HomeSlider", upload));
             var home = visitor.Get("/");
             var image = Site.Find(home, "<img src=\"([^\"?]*)[^\"]*\" alt=\"" + title + "\"");
+            Assert.Matches("^/images/sliders/post_[0-9a-f]{32}\\.png$", image);
             Assert.Contains("Sub " + title, home);
             Assert.Equal(Site.Png, visitor.Send(image).Content.ReadAsByteArrayAsync().Result);
 

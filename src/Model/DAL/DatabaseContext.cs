@@ -2,6 +2,7 @@ using companyproject.Entities;
 using System.ComponentModel.DataAnnotations;
 using System.Data.Entity;
 using System.Web;
+using System.Web.Helpers;
 
 namespace companyproject.DAL
 {
@@ -32,7 +33,7 @@ namespace companyproject.DAL
             admin_panel exm = new admin_panel()
             {
                 mail="test@test.com",
-                password="test",
+                password=Crypto.HashPassword("test"),
                 user_name="test"
             };
           

@@ -62,7 +62,7 @@ namespace companyproject.Controllers
                 {
                     if (slider1.ContentType == "image/jpeg" || slider1.ContentType == "image/jpg" || slider1.ContentType == "image/png")
                     {
-                        string guid = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 4);
+                        string guid = Guid.NewGuid().ToString().Replace("-", "");
                         string file_name = "post_" + guid + "." + slider1.ContentType.Split('/')[1];
                         Random random = new Random();
                         slider1.SaveAs(Server.MapPath("~/images/sliders/" + file_name));
@@ -180,7 +180,7 @@ namespace companyproject.Controllers
                     if (productPhoto.ContentType == "image/jpeg" || productPhoto.ContentType == "image/jpg" || productPhoto.ContentType == "image/png")
                     {
                         Guid guid = Guid.NewGuid();
-                        string file_name = guid.ToString().Replace("-", "").Substring(0, 4);
+                        string file_name = guid.ToString().Replace("-", "");
                         string file = "post_" + file_name + "." + productPhoto.ContentType.Split('/')[1];
                         Random rnd = new Random();
                         productPhoto.SaveAs(Server.MapPath("~/images/product/" + file));
@@ -206,7 +206,7 @@ namespace companyproject.Controllers
                             {
 
                                 guid = Guid.NewGuid();
-                                string file_name2 = guid.ToString().Replace("-", "").Substring(0, 4);
+                                string file_name2 = guid.ToString().Replace("-", "");
                                 string file2 = "post_" + file_name2 + "." + imageOneTitle.ContentType.Split('/')[1];
                                 Random rnd2 = new Random();
                                 imageOneTitle.SaveAs(Server.MapPath("~/images/product/" + file2));
@@ -226,7 +226,7 @@ namespace companyproject.Controllers
                             if (imageTwoTitle.ContentType == "image/jpeg" || imageTwoTitle.ContentType == "image/jpg" || imageTwoTitle.ContentType == "image/png")
                             {
                                 guid = Guid.NewGuid();
-                                string file_name3 = guid.ToString().Replace("-", "").Substring(0, 4);
+                                string file_name3 = guid.ToString().Replace("-", "");
                                 string file3 = "post_" + file_name3 + "." + imageTwoTitle.ContentType.Split('/')[1];
                                 Random rnd3 = new Random();
                                 imageTwoTitle.SaveAs(Server.MapPath("~/images/product/" + file3));
@@ -246,7 +246,7 @@ namespace companyproject.Controllers
                             if (imageThreeTitle.ContentType == "image/jpeg" || imageThreeTitle.ContentType == "image/jpg" || imageThreeTitle.ContentType == "image/png")
                             {
                                 guid = Guid.NewGuid();
-                                string file_name4 = guid.ToString().Replace("-", "").Substring(0, 4);
+                                string file_name4 = guid.ToString().Replace("-", "");
                                 string file4 = "post_" + file_name4 + "." + imageThreeTitle.ContentType.Split('/')[1];
                                 Random rnd4 = new Random();
                                 imageThreeTitle.SaveAs(Server.MapPath("~/images/product/" + file4));
@@ -411,7 +411,7 @@ namespace companyproject.Controllers
             {
                 if (file.ContentType == "image/jpeg" || file.ContentType == "image/jpg" || file.ContentType == "image/png")
                 {
-                    string guid = Guid.NewGuid().ToString().Replace("-", "").Substring(0, 4);
+                    string guid = Guid.NewGuid().ToString().Replace("-", "");
                     string file_name = "post_" + guid + "." + file.ContentType.Split('/')[1];
                     Random random = new Random();
                     file.SaveAs(Server.MapPath("~/images/product/" + file_name));

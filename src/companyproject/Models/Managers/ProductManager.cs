@@ -114,7 +114,7 @@ namespace companyproject.Managers
             am.Result = db.product_size.FirstOrDefault(x => x.product_typeId == productId);
             if (am.Result != null)
             {
-                db.product_size.Remove(am.Result);
+                db.product_size.RemoveRange(db.product_size.Where(x => x.product_typeId == productId));
                 int result = db.SaveChanges();
                 if (result > 0)
                 {

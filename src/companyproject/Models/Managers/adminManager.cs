@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
+using System.Web.Helpers;
 using companyproject.Entities;
 using companyproject.DAL;
 using companyproject.ViewModels;
@@ -14,7 +15,7 @@ namespace companyproject.Managers
         public BusinessLayerResult<admin_panel> adminLogin(LoginViewModel model)
         {
             BusinessLayerResult<admin_panel> am = new BusinessLayerResult<admin_panel>();
-            am.Result = context.admin_panel.FirstOrDefault(x => x.user_name == model.Username && x.password == model.Password);
+            am.Result = context.admin_panel.Where(x => x.user_name == model.Username).ToList().FirstOrDefault(x => Crypto.VerifyHashedPassword(x.password, model.Password));
 
             if (am.Result != null)
             {
@@ -40,7 +41,7 @@ namespace companyproject.Managers
             am.Result = new admin_panel()
             {
                 mail = model.mail,
-                password = model.password,
+                password = Crypto.HashPassword(model.password),
                 user_name = model.user_name
             };
             context.admin_panel.Add(am.Result);
@@ -90,7 +91,8 @@ namespace companyproject.Managers
             }
 
             am.Result.mail = model.mail;
-            am.Result.password = model.password;
+            // The edit form sends the stored hash back unless a new password was typed.
+            am.Result.password = model.password == am.Result.password ? model.password : Crypto.HashPassword(model.password);
             am.Result.user_name = model.user_name;
             int result = context.SaveChanges();
             
